@@ -1,0 +1,18 @@
+namespace GooglePlayGames
+{
+	internal class PlayGamesClientFactory
+    {
+        public PlayGamesClientFactory()
+        {
+        }
+
+		internal static GooglePlayGames.BasicApi.IPlayGamesClient GetPlatformPlayGamesClient()
+        {
+            if (UnityEngine.Application.isEditor)
+            {
+                return new GooglePlayGames.BasicApi.DummyClient();
+            }
+            return new GooglePlayGames.Android.AndroidClient();
+        }
+    }
+}
