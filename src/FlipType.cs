@@ -1,0 +1,6 @@
+public enum FlipType
+{
+	One,
+	Two,
+	Three
+}

@@ -1,0 +1,4 @@
+public class Variables
+{
+	public static string appStoreLink = "YOUR_APP_STORE_LINK";
+}

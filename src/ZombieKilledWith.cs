@@ -1,0 +1,6 @@
+public enum ZombieKilledWith
+{
+	General,
+	Car,
+	Bullet
+}
