@@ -31,8 +31,9 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (var g in objects.ToArray()) DestroyNow(g);
-			invokes.Clear(); coroutines.Clear(); doomed.Clear(); contacts.Clear();
+			invokes.Clear(); coroutines.Clear(); doomed.Clear(); contacts.Clear(); scenes.Clear();
 			now = 0; exceptions = 0; level = pendingLevel = -1;
+			Debug.logged.Clear();
 			PlayerPrefs.Forget();
 			Input.Lift(); Input.Advance();
 			Random.Reset();
@@ -217,10 +218,14 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
+		internal static readonly HashSet<string> logged = new HashSet<string>();
+
+		// Each exception is printed once, however often it repeats, as Unity's console collapses them.
 		internal static void LogException(Exception e)
 		{
 			Engine.exceptions++;
-			Console.WriteLine("Exception: " + e);
+			string text = "Exception: " + e.GetType().Name + " in " + e.TargetSite?.DeclaringType?.Name + "." + e.TargetSite?.Name + ": " + e.Message;
+			if (logged.Add(text)) Console.WriteLine(text);
 		}
 	}
 }

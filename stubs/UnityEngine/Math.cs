@@ -1,6 +1,8 @@
 // Stands in for Unity's math types: Vector2, Vector3, Quaternion, Mathf, Random and Color.
 // Plain C# with Unity's conventions (degrees, Z-X-Y Euler order, left-handed axes).
 using System;
+using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -16,7 +18,7 @@ namespace UnityEngine
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
+		public override string ToString() => ((Vector3)this).ToString();
 	}
 
 	public struct Vector3
@@ -50,7 +52,7 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals(object o) => o is Vector3 v && this == v;
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
+		public override string ToString() => "(" + string.Join(", ", new[] { x, y, z }.Select(v => (Math.Abs(v) < 0.005f ? 0 : v).ToString("0.##", CultureInfo.InvariantCulture))) + ")";
 	}
 
 	public struct Quaternion
