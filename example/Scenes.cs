@@ -169,6 +169,7 @@ public static class Scenes
 			c.boostImage = Text("Boost", car.transform, "BOOST", 20).gameObject;
 			c.pointText = Text("Point Text", car.transform, "", 15);
 			c.bulletPrebeb = bullet;
+			c.mask = ground;
 		});
 		Add<BoxCollider>(Obj("Top Collider", car.transform, 0, 6));
 		foreach (Transform part in car.transform) part.gameObject.layer = carLayer;

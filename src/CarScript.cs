@@ -24,6 +24,9 @@ public class CarScript : MonoBehaviour {
 	bool isReloading ;
 	public bool backTouched ;
 	public bool frontTouched ;
+	public LayerMask mask ;
+	float lastZRotation , turnInAir ;
+	int flipsInJump ;
 	
 	/// <summary>
 	/// Zero scale hides the point text until ShowPointText scales it up.
@@ -53,6 +56,32 @@ public class CarScript : MonoBehaviour {
 		}
 		else{
 			boostImage.SetActive(true);
+		}
+	}
+	
+	/// <summary>
+	/// The height is measured down to the ground layer. Each full turn in the air is a flip, single,
+	/// double or triple by its count in that jump.
+	/// </summary>
+	void FixedUpdate () {
+		RaycastHit groundHit ;
+		if(Physics.Raycast(myTransform.position , Vector3.down , out groundHit , Mathf.Infinity , mask)){
+			heightAboveGround = groundHit.distance ;
+		}
+		isGrounded = backTouched || frontTouched ;
+		float zRotation = myTransform.eulerAngles.z ;
+		turnInAir += Mathf.DeltaAngle(lastZRotation , zRotation) ;
+		lastZRotation = zRotation ;
+		if(isGrounded){
+			turnInAir = 0 ;
+			flipsInJump = 0 ;
+		}
+		else if(Mathf.Abs(turnInAir) >= 360){
+			turnInAir = 0 ;
+			flipsInJump ++ ;
+			GameManger.flipsCount ++ ;
+			SoundFxManager.instance.flipSound.Play();
+			MissionsScript.instance.OnFlipPerformed((FlipType)Mathf.Min(flipsInJump - 1 , 2));
 		}
 	}
 	

@@ -30,6 +30,7 @@ public class FaceBookFriends : MonoBehaviour
 
 	internal void RequestFriendsList ()
 	{
+		RequestFriendsListAndroid ();
 	}
 
 	void TimeOut() {

@@ -24,8 +24,10 @@ public class FaceBookLeaderBoard : MonoBehaviour
 
 	internal void GetLeaderBoard ()
 	{
-	
-
+		if (Application.isEditor)
+			IsEditor ();
+		else
+			IsIOS ();
 	}
  
 

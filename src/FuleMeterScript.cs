@@ -19,7 +19,7 @@ public class FuleMeterScript : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		maxCapacity = GameConstants.maxCapacity[GameManger.currentCarIndex ];
+		maxCapacity = GameConstants.maxCapacity[Game.currentCarIndex ];
 		currentFuelAmount = maxCapacity;
 
 	}

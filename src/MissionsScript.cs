@@ -39,12 +39,12 @@ public class MissionsScript : MonoBehaviour {
 		}
 		UpdateMissionsList (true);
 
-		// The target method is empty, so this delayed call has no effect.
 		Invoke ("ClearCarUnlocked", 1);
 	}
 
 	void ClearCarUnlocked()
 	{
+		UnlockCarMission.carUnlockedNow = 0;
 	}
 
 	void UpdateMissionsList(bool isBeginning)

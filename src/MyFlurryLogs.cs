@@ -57,6 +57,6 @@ public class MyFlurryLogs : MonoBehaviour
 	}
 	internal static void _LogEvent(string text)
 	{
-
+		FlurryAgent.instance.LogEvent(text);
 	}
 }

@@ -44,6 +44,50 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void NoPedalSlowsTheCarOnTheGroundAndPedalsSpinItInTheAir()
+	{
+		StartRun();
+		Run("move Car(Clone) 0 8", wheels, "push Car(Clone) 20 0");
+		Assert.Equal(19.9f, CarScript.instance.rigidbody.velocity.x, 3);
+		Assert.Equal(-3, CarScript.instance.rigidbody.centerOfMass.y);
+		Run("leave Car(Clone) Ground", "move Car(Clone) 0 40", "push Car(Clone) 19.9 0 0", "tap 700 100", "wait 0.2");
+		Assert.Equal(-1, CarScript.instance.rigidbody.angularVelocity.z, 3);
+		Assert.Equal(19.9f, CarScript.instance.rigidbody.velocity.x, 3);
+		Assert.Equal(0, CarScript.instance.rigidbody.centerOfMass.y);
+		Run("lift", "push Car(Clone) 0 0 0", "move Car(Clone) 0 8", "touch Car(Clone) Ground \"Collider Front\"", "wait 0.2");
+		Assert.True(CarScript.instance.rigidbody.angularVelocity.z > 1);
+	}
+
+	[Fact]
+	public void FullTurnsInTheAirAreFlipsScoredOnLanding()
+	{
+		PlayerPrefs.SetInt("Number Of Mission Completed", 4);
+		StartRun();
+		Run("move Car(Clone) 0 60", "push Car(Clone) 0 0 4", "wait 1.7");
+		Assert.Equal(1, GameManger.flipsCount);
+		Assert.True(SoundFxManager.instance.flipSound.isPlaying);
+		Assert.Equal("PERFORM 1 SINGLE FLIPS IN ONE\nRUN.", Text("Achievement"));
+		Run("wait 1.5");
+		Assert.Equal((2, FlipType.Two), (GameManger.flipsCount, FlipMission.currentFlipType));
+		Run("push Car(Clone) 0 0 0", "move Car(Clone) 0 8 0", wheels, "wait 0.1");
+		// Two flips at multiplier 3: 2 × 250 × 3 × 0.4.
+		Assert.Equal(600, GameManger.flipScore);
+		Assert.Equal("+ 600", CarScript.instance.pointText.text);
+		Assert.True(SoundFxManager.instance.carLandingScound.isPlaying);
+	}
+
+	[Fact]
+	public void TheBoostImageShowsFromFiftyAboveTheGround()
+	{
+		StartRun();
+		Assert.Null(Find("Boost"));
+		Run("move Car(Clone) 0 60", "wait 0.1");
+		Assert.NotNull(Find("Boost"));
+		Run("move Car(Clone) 0 30", "wait 0.1");
+		Assert.Null(Find("Boost"));
+	}
+
+	[Fact]
 	public void ATapInTheMiddleBandFiresOncePerReload()
 	{
 		StartRun();
@@ -75,6 +119,8 @@ public class GameTests : Play
 		Assert.Equal((1, 1, 1), (Count(zombie.name.Replace("(Clone)", " Parts(Clone)")), Count("Blood(Clone)"), Count("Coins(Clone)")));
 		Assert.Contains(SoundFxManager.instance.zombieKillSounds, s => s.isPlaying);
 		Assert.Equal(5, ((CoinMission)MissionsScript.instance.currentMissionsScripts[0]).coinsCollected);
+		Run("wait 1", "move Car(Clone) 200 8", wheels, "tap 480 300", "hit \"" + Zombie().name + "\" Bullet(Clone)");
+		Assert.Equal("+ 50", Text("Points(Clone)"));
 	}
 
 	[Fact]
@@ -96,10 +142,13 @@ public class GameTests : Play
 	[Fact]
 	public void FuelDrainsRefillsFromCansAndEndsTheRunWhenOut()
 	{
+		Game.currentCarIndex = 3;
+		Game.SaveGameSettings();
 		StartRun();
 		Run("wait 1.5");
 		var meter = FuleMeterScript.instance;
-		Assert.InRange(meter.currentFuelAmount, 58, 59.9f);
+		Assert.Equal(GameConstants.maxCapacity[3], meter.maxCapacity);
+		Assert.InRange(meter.currentFuelAmount, meter.maxCapacity - 2, meter.maxCapacity - 0.1f);
 		Assert.Equal(meter.currentFuelAmount / meter.maxCapacity, Find("Fuel Meter").GetComponent<UISlider>().Value, 3);
 		ReachZombies();
 		Run("move Car(Clone) 620 15", "wait 0.6");
@@ -194,6 +243,16 @@ public class GameTests : Play
 		Assert.Equal("x2", Text("Multiplier"));
 		Assert.Equal(new[] { "Mission 3", "Mission 4" }, MissionsScript.instance.currentMissionsScripts.Select(m => m.name));
 		Assert.Equal(new[] { 0, 0 }, MissionsScript.instance.currentMissionsStatus);
+
+		// An unlock in the store counts for the run that follows, not for a later unlock-car mission.
+		UnlockCarMission.carUnlockedNow = 1;
+		Run("scene Game", "wait 1.2");
+		Assert.Equal(0, UnlockCarMission.carUnlockedNow);
+		Game.noOfMissionsCompleted = 6;
+		Game.SaveGameSettings();
+		Run("scene Game", "wait 1.2");
+		Assert.Equal("UNLOCK A NEW CAR.", MissionsScript.instance.GetMissionString(1));
+		Assert.Equal(0, MissionsScript.instance.GetMissionStatus(1));
 
 		Game.noOfMissionsCompleted = 8;
 		Game.SaveGameSettings();

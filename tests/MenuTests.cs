@@ -47,6 +47,7 @@ public class MenuTests : Play
 		Assert.Equal(GameConstants.coinPurchasedAmount[1], Game.noOfCoinsLeft);
 		Assert.Equal(("2500", "2500"), (Text("Coins"), Text("Total Coins")));
 		Assert.Equal(2500, PlayerPrefs.GetInt("Coins Left"));
+		Assert.Contains("Flurry: 2500 coins Purchased", Output);
 
 		GoogleIAB.PayNextPurchase();
 		Run("send InAppController PurchaseProduct com.obtazo.hc2.unlockacar");
@@ -88,10 +89,15 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void FacebookConnectRewardsTheFirstLoginAndDisconnects()
+	public void FacebookConnectShowsTheLeaderboardAndDisconnects()
 	{
+		FB.AddFriend("2000", "Ann Lee", 500);
+		FB.AddFriend("2001", "Bo", 1500);
+		FB.AddFriend("2002", "Cy", -1);
 		Host.Start("Main Menu");
-		Run("send \"Friends Screen\" ConnectButtonClicked");
+		Run("send \"Friends Screen\" ConnectButtonClicked", "wait 0.5");
+		var rows = Find("Playing List").transform.Cast<Transform>().Select(r => r.GetComponent<FBfriendItem>()).ToList();
+		Assert.Equal(new[] { "Bo 1500", "Player 1000", "Ann 500" }, rows.Select(r => r.nameText.text + " " + r.scoreText.text));
 		Assert.True(FB.IsLoggedIn);
 		Assert.Equal(1000, Game.noOfCoinsLeft);
 		Assert.Contains("Score Posted : 1000", Output);
@@ -101,6 +107,8 @@ public class MenuTests : Play
 		Assert.False(FB.IsLoggedIn);
 		Assert.Null(Find("Disconnect"));
 		Assert.Equal(Vector3.one, Find("Connect").transform.localScale);
+		Run("wait 0.1");
+		Assert.Equal(0, Find("Playing List").transform.childCount);
 		Run("send \"Friends Screen\" ConnectButtonClicked");
 		Assert.Equal(1000, Game.noOfCoinsLeft);
 	}
@@ -108,6 +116,9 @@ public class MenuTests : Play
 	[Fact]
 	public void FacebookSharingLogsInFirstThenPostsAndInvites()
 	{
+		FB.AddFriend("2000", "Ann Lee", 500);
+		FB.AddFriend("2001", "Bo", 250);
+		FB.AddFriend("2002", "Cy", -1);
 		Host.Start("Main Menu");
 		Run("send FaceBookFeed Post");
 		Assert.True(FB.IsLoggedIn);
@@ -119,8 +130,10 @@ public class MenuTests : Play
 		Assert.Matches("Facebook dialog feed: .*to=2000", Output);
 		Assert.Contains("Has Email\nHas Publish Action", Output);
 		var picture = Find("Main Screen").AddComponent<Renderer>();
-		Assert.Equal(300, FaceBookActivities.instance.GetScoreToBeat(picture, 300));
+		Assert.Equal(500, FaceBookActivities.instance.GetScoreToBeat(picture, 300));
 		Assert.NotNull(picture.material.mainTexture);
+		Run("send FaceBookFriends RequestFriendsList");
+		Assert.Equal(new[] { "Ann Lee", "Bo", "Cy" }, FaceBookFriends.faceBookFriendList.Cast<FaceBookUser>().Select(f => f.userName));
 	}
 
 	[Fact]
@@ -134,6 +147,8 @@ public class MenuTests : Play
 		Assert.Matches("AdMob: banner .* at the Bottom", Output);
 		Assert.Contains("AdMob: interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID", Output);
 		Assert.Contains("AdMob: banner hidden", Output);
+		MyFlurryLogs.LogEventCoinBuyClicked(0);
+		Assert.Contains("Flurry: 1000 coins Buy Clicked", Output);
 	}
 
 	[Fact]
@@ -150,6 +165,7 @@ public class MenuTests : Play
 
 		Run("click \"More Games\" 700 200");
 		Assert.Matches("Open URL: market://details\\?id=game\\.", Output);
+		Assert.Contains("Flurry: MainMenuMoreGameBubbleClicked", Output);
 		Run("click \"More Games\" 700 200 900 300");
 		Assert.InRange(bubble.position.x, 7.5f, 8.2f);
 		Assert.Single(Regex.Matches(Output, "Open URL"));

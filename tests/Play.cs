@@ -21,6 +21,7 @@ public abstract class Play : IDisposable
 		GoogleIAB.Reset();
 		Game.Reset();
 		Game.isReadyForAppStore = true;
+		FaceBookLeaderBoard.playersList = null;
 		Console.SetOut(output);
 	}
 
