@@ -260,4 +260,27 @@ public class GameTests : Play
 		Assert.True(MissionsScript.missionsOver);
 		Assert.Equal("No Missions Left", MissionsScript.instance.GetMissionString(0));
 	}
+
+	[Fact]
+	public void ZombieFuelAndScoreMissionsCountByTheirOwnRules()
+	{
+		PlayerPrefs.SetInt("Number Of Mission Completed", 2);
+		StartRun();
+		ReachZombies();
+		var zombieMission = (ZombieMission)MissionsScript.instance.currentMissionsScripts[0];
+		Run("tap 480 300", "hit \"" + Zombie().name + "\" Bullet(Clone)");
+		Assert.Equal(0, zombieMission.zombieKilled);
+		Run("hit Car(Clone) \"" + Zombie().name + "\"");
+		Assert.Equal("KILL 2 ZOMBIES WITH CAR IN ONE RUN. 1 LEFT", zombieMission.missionString);
+		Run("move Car(Clone) 820 15", "wait 0.6", "hit Car(Clone) Fuel(Clone)");
+		Assert.Equal(new[] { 0, 1 }, MissionsScript.instance.currentMissionsStatus);
+
+		// The score mission watches only a run that starts below 500.
+		Game.noOfMissionsCompleted = 4;
+		Game.SaveGameSettings();
+		PlayerPrefsX.SetIntArray("current missions status", new[] { 0, 0 });
+		Run("scene Game", "wait 0.2", "tap 700 100", "lift", "move Car(Clone) 600 15", "wait 1.2");
+		Assert.Equal("SCORE 500 POINTS IN ONE RUN.", MissionsScript.instance.GetMissionString(1));
+		Assert.Equal(1, MissionsScript.instance.GetMissionStatus(1));
+	}
 }

@@ -6,6 +6,14 @@ using Xunit;
 /// <summary>The jobs of the "Main Menu" scene.</summary>
 public class MenuTests : Play
 {
+	// Friends of the player on the social graph; Cy has never posted a score.
+	static void AddFriends(int scoreOfBo)
+	{
+		FB.AddFriend("2000", "Ann Lee", 500);
+		FB.AddFriend("2001", "Bo", scoreOfBo);
+		FB.AddFriend("2002", "Cy", -1);
+	}
+
 	static CarItem[] CarItems() => Object.FindObjectsOfType(typeof(CarItem)).Cast<CarItem>().OrderBy(c => c.carIndex).ToArray();
 
 	[Fact]
@@ -91,9 +99,7 @@ public class MenuTests : Play
 	[Fact]
 	public void FacebookConnectShowsTheLeaderboardAndDisconnects()
 	{
-		FB.AddFriend("2000", "Ann Lee", 500);
-		FB.AddFriend("2001", "Bo", 1500);
-		FB.AddFriend("2002", "Cy", -1);
+		AddFriends(1500);
 		Host.Start("Main Menu");
 		Run("send \"Friends Screen\" ConnectButtonClicked", "wait 0.5");
 		var rows = Find("Playing List").transform.Cast<Transform>().Select(r => r.GetComponent<FBfriendItem>()).ToList();
@@ -116,9 +122,7 @@ public class MenuTests : Play
 	[Fact]
 	public void FacebookSharingLogsInFirstThenPostsAndInvites()
 	{
-		FB.AddFriend("2000", "Ann Lee", 500);
-		FB.AddFriend("2001", "Bo", 250);
-		FB.AddFriend("2002", "Cy", -1);
+		AddFriends(250);
 		Host.Start("Main Menu");
 		Run("send FaceBookFeed Post");
 		Assert.True(FB.IsLoggedIn);

@@ -64,7 +64,7 @@ namespace UnityEngine
 			(p.x / Screen.width - 0.5f) * 2 * orthographicSize * aspect, (p.y / Screen.height - 0.5f) * 2 * orthographicSize, p.z);
 	}
 
-	/// <summary>Kept in memory, read from PlayerPrefs.txt in the working directory at first use, written on Save.</summary>
+	/// <summary>Ints and strings kept in memory, read from PlayerPrefs.txt in the working directory at first use, written on Save.</summary>
 	public static class PlayerPrefs
 	{
 		const string file = "PlayerPrefs.txt";
@@ -78,7 +78,7 @@ namespace UnityEngine
 				values = new Dictionary<string, object>();
 				if (File.Exists(file))
 					foreach (var line in File.ReadAllLines(file).Select(l => l.Split('\t')).Where(p => p.Length == 3))
-						values[line[1]] = line[0] == "i" ? int.Parse(line[2]) : line[0] == "f" ? float.Parse(line[2]) : (object)line[2];
+						values[line[1]] = line[0] == "i" ? int.Parse(line[2]) : (object)line[2];
 				return values;
 			}
 		}
@@ -86,14 +86,12 @@ namespace UnityEngine
 
 		static T Get<T>(string key, T fallback) => Values.TryGetValue(key, out var v) && v is T t ? t : fallback;
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-		public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
 		public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
 		public static void SetInt(string key, int value) => Values[key] = value;
-		public static void SetFloat(string key, float value) => Values[key] = value;
 		public static void SetString(string key, string value) => Values[key] = value;
 		public static void DeleteAll() => Values.Clear();
 		public static void Save() => File.WriteAllLines(file, Values.Select(p =>
-			(p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + p.Key + "\t" + p.Value));
+			(p.Value is int ? "i" : "s") + "\t" + p.Key + "\t" + p.Value));
 	}
 
 	public class AndroidJavaObject

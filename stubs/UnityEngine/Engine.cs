@@ -178,7 +178,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -201,11 +200,11 @@ namespace UnityEngine
 		{
 			fingers.RemoveAll(t => t.phase == TouchPhase.Ended);
 			for (int i = 0; i < fingers.Count; i++)
-				fingers[i] = new Touch { fingerId = i, position = fingers[i].position, phase = lifting ? TouchPhase.Ended : TouchPhase.Stationary };
+				fingers[i] = new Touch { position = fingers[i].position, phase = lifting ? TouchPhase.Ended : TouchPhase.Stationary };
 			mouseDown = pressed.Count > 0;
 			foreach (var p in pressed)
 			{
-				fingers.Add(new Touch { fingerId = fingers.Count, position = p, phase = TouchPhase.Began });
+				fingers.Add(new Touch { position = p, phase = TouchPhase.Began });
 				mousePosition = p;
 			}
 			pressed.Clear();
