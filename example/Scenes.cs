@@ -135,7 +135,7 @@ public static class Scenes
 		foreach (var type in new[] { typeof(AdSettings), typeof(MyADMobScript), typeof(MyFlurryLogs), typeof(InAppController),
 			typeof(InAppControllerAndroid), typeof(NativeSocialScript), typeof(GooglePlayScript), typeof(MyFBListner), typeof(FaceBookActivities),
 			typeof(FaceBookLoginScript), typeof(FaceBookPostScore), typeof(FaceBookAppRequest), typeof(FaceBookFeed), typeof(FaceBookFriends), typeof(FaceBookLeaderBoard) })
-			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(Obj(type.Name, plugins.transform), null);
+			Obj(type.Name, plugins.transform).AddComponent(type);
 	}
 
 	static void Game()
