@@ -16,7 +16,7 @@ namespace UnityEngine
 		static List<(Object obj, float due)> doomed = new List<(Object, float)>();
 		static List<(GameObject obj, GameObject other, Collider[] parts)> contacts = new List<(GameObject, GameObject, Collider[])>();
 		static List<(string name, Action build)> scenes = new List<(string, Action)>();
-		static bool loading;
+		internal static bool loading;
 		static int pendingLevel = -1;
 		internal static double now;
 		internal static int level = -1;
