@@ -83,7 +83,7 @@ public static class Scenes
 		{
 			b.images = Blank(3);
 			b.appURLAndroid = new[] { "market://details?id=game.one", "market://details?id=game.two", "market://details?id=game.three" };
-			b.appURLiOS = new string[3];
+			b.appURLiOS = new[] { "itms-apps://itunes.apple.com/app/id1", "itms-apps://itunes.apple.com/app/id2", "itms-apps://itunes.apple.com/app/id3" };
 			b.sceneCamera = camera;
 			b.touchSound = Sound("Bubble Touch", bubble.transform);
 		});

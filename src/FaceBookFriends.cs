@@ -67,9 +67,15 @@ public class FaceBookFriends : MonoBehaviour
 
 	private void GetFriendsRequestCallback (FBResult result)
 	{
-		faceBookFriendList = new ArrayList ();
+		if (result.Error != null) {
+			print ("Error Fetching Friends");
+			return;
+		}
 		List<object> friendsList = null;
 		friendsList = FBUtil.DeserializeJSONFriends (result.Text);
+		if (friendsList == null)
+			return;
+		faceBookFriendList = new ArrayList ();
 		
 		// Each entry must be a dictionary with name and id keys, or the cast or lookup throws.
 		for (int i=0; i<friendsList.Count; i++) {

@@ -63,6 +63,10 @@ public class FaceBookLeaderBoard : MonoBehaviour
 	void OnLeaderboardFetched(string error, object result)
 	{		
 		Debug.Log("Facebook >> OnLeaderboardComplete");
+		if (error != null) {
+			Debug.LogError(error);
+			return;
+		}
 		Prime31.Utils.logObject(result);
 		
 		// lets dig around in the results and see what we got

@@ -18,6 +18,7 @@ public class FacebookFriendsPanelScript : MonoBehaviour
 
     int  totalNoOfFriends;
     int count;
+    Coroutine populating;
 
     void Awake()
     {
@@ -40,7 +41,7 @@ public class FacebookFriendsPanelScript : MonoBehaviour
         if (FaceBookLeaderBoard.playersList == null)
             return;
 
-            StartCoroutine(_PopulateScrollList());
+            populating = StartCoroutine(_PopulateScrollList());
     }
     IEnumerator _PopulateScrollList()
     {
@@ -84,7 +85,8 @@ public class FacebookFriendsPanelScript : MonoBehaviour
     }
     internal void ClearScrollList()
     {
-        this.StopCoroutine("Populate");
+        if (populating != null)
+            this.StopCoroutine(populating);
         if (GameObject.Find("P31CoroutineSurrogate"))
             Destroy(GameObject.Find("P31CoroutineSurrogate"));
         if (playingArrayList != null)

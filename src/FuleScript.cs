@@ -36,7 +36,7 @@ public class FuleScript : MonoBehaviour {
 		if(Vector2.Distance(myTransform.position , CarScript.instance.myTransform.position ) < 5){
 			GameObject go = (GameObject)Instantiate(GamePrefabs.instance.fuleCollectPfx ,transform.position , Quaternion.identity);
 			go.transform.parent = CarScript.instance.transform;
-			transform.localPosition = Vector3.zero ;
+			go.transform.localPosition = Vector3.zero ;
 			Destroy(gameObject) ;
 		}
 	}

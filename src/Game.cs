@@ -63,7 +63,7 @@ public class Game : MonoBehaviour
 			if (currentLetterCount > maxLetterInOneLine) 
 			{
 				formattedString += "\n";
-				currentLetterCount = 0;
+				currentLetterCount = firstSplit[j].Length;
 			}
 			else if (j != 0) 
 				formattedString += " ";

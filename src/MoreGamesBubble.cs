@@ -49,7 +49,7 @@ public class MoreGamesBubble : MonoBehaviour
 	{
 		index = UnityEngine.Random.Range (0 , images.Length);
 		renderer.material.mainTexture = images[index];
-		currentURL = appURLAndroid[index];
+		currentURL = Application.platform == RuntimePlatform.IPhonePlayer ? appURLiOS[index] : appURLAndroid[index];
 	}
 	
 	void Update()

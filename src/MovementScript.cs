@@ -30,13 +30,13 @@ public class MovementScript : MonoBehaviour
 		{
 			if(currentPos.x > maxX || currentPos.x < minX )
 			{
-				currentDirection = new Vector3(currentDirection.x * -Random.Range(0.5f,1f) , currentDirection.y);
+				currentDirection = new Vector3(Mathf.Abs(currentDirection.x) * (currentPos.x > maxX ? -1 : 1) * Random.Range(0.5f,1f) , currentDirection.y);
 				currentDirection.Normalize();
 	
 			}
 			else
 			{
-				currentDirection = new Vector3(currentDirection.x, currentDirection.y * -Random.Range(0.5f,1f));
+				currentDirection = new Vector3(currentDirection.x, Mathf.Abs(currentDirection.y) * (currentPos.y > maxY ? -1 : 1) * Random.Range(0.5f,1f));
 				currentDirection.Normalize();
 			}
 		}

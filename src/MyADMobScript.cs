@@ -27,6 +27,7 @@ public class MyADMobScript : MonoBehaviour
 		}
 		
 		print ("Admob");
+		RequestInterstial();
 	}
 	
 	internal void RequestBanner()

@@ -101,6 +101,8 @@ public class MenuTests : Play
 	{
 		AddFriends(1500);
 		Host.Start("Main Menu");
+		Run("send FaceBookLeaderBoard GetLeaderBoard");
+		Assert.Contains("Error: not logged in", Output);
 		Run("send \"Friends Screen\" ConnectButtonClicked", "wait 0.5");
 		var rows = Find("Playing List").transform.Cast<Transform>().Select(r => r.GetComponent<FBfriendItem>()).ToList();
 		Assert.Equal(new[] { "Bo 1500", "Player 1000", "Ann 500" }, rows.Select(r => r.nameText.text + " " + r.scoreText.text));
@@ -146,7 +148,7 @@ public class MenuTests : Play
 		Host.Start("Main Menu");
 		Assert.Contains("Flurry: session started", Output);
 		Assert.Contains("Chartboost: interstitial at Default", Output);
-		Run("send MyADMobScript RequestBanner", "send MyADMobScript RequestInterstial", "send MyADMobScript ShowInterstialAd",
+		Run("send MyADMobScript RequestBanner", "send MyADMobScript ShowInterstialAd",
 			"send MyADMobScript DestroyBanner");
 		Assert.Matches("AdMob: banner .* at the Bottom", Output);
 		Assert.Contains("AdMob: interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID", Output);
@@ -173,6 +175,9 @@ public class MenuTests : Play
 		Run("click \"More Games\" 700 200 900 300");
 		Assert.InRange(bubble.position.x, 7.5f, 8.2f);
 		Assert.Single(Regex.Matches(Output, "Open URL"));
+		Engine.platform = RuntimePlatform.IPhonePlayer;
+		Run("wait 5", "click \"More Games\" 900 300");
+		Assert.Contains("Open URL: itms-apps://", Output);
 
 		var cloud = Find("Cloud 1").transform;
 		Vector3 start = cloud.position;

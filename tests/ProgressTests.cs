@@ -39,7 +39,7 @@ public class ProgressTests : Play
 	[Fact]
 	public void MissionTextBreaksBeforeTheWordThatPassesTheLimit()
 	{
-		Assert.Equal("COLLECT 50\nCOINS IN ONE RUN.\n50 LEFT", Game.GetFormattedString("COLLECT 50 COINS IN ONE RUN. 50 LEFT", 10));
+		Assert.Equal("COLLECT 50\nCOINS IN ONE\nRUN. 50 LEFT", Game.GetFormattedString("COLLECT 50 COINS IN ONE RUN. 50 LEFT", 10));
 		Assert.Equal("SHOOT 5 BULLETS.", Game.GetFormattedString("SHOOT 5 BULLETS.", 25));
 	}
 }

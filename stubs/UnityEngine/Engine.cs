@@ -22,6 +22,8 @@ namespace UnityEngine
 		internal static int level = -1;
 		/// <summary>Exceptions thrown by scripts so far; Unity logs them and goes on.</summary>
 		public static int exceptions;
+		/// <summary>The device the scripts run on.</summary>
+		public static RuntimePlatform platform;
 
 		internal class Invocation { public MonoBehaviour target; public string method; public float due, rate; }
 
@@ -32,7 +34,7 @@ namespace UnityEngine
 		{
 			foreach (var g in objects.ToArray()) DestroyNow(g);
 			invokes.Clear(); coroutines.Clear(); doomed.Clear(); contacts.Clear(); scenes.Clear();
-			now = 0; exceptions = 0; level = pendingLevel = -1;
+			now = 0; exceptions = 0; level = pendingLevel = -1; platform = RuntimePlatform.Android;
 			Debug.logged.Clear();
 			PlayerPrefs.Forget();
 			Input.Lift(); Input.Advance();
@@ -157,10 +159,13 @@ namespace UnityEngine
 		public static float smoothDeltaTime => Engine.step;
 	}
 
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
 	public static class Application
 	{
 		// The scripts run as on a device.
 		public static bool isEditor => false;
+		public static RuntimePlatform platform => Engine.platform;
 		public static int loadedLevel => Engine.level;
 		public static string loadedLevelName => Engine.NameOf(Engine.level);
 		public static void LoadLevel(int index) => Engine.LoadLater(index);
