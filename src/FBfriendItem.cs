@@ -12,7 +12,7 @@ public class FBfriendItem : MonoBehaviour
 		user = _user;
 		nameText.text = user.userName;
 		scoreText.text = user.score.ToString();
-		FacebookP31.instance.fetchProfileImageForUserId(user.id,(Texture2D tex)=>{
+		Prime31.Facebook.instance.fetchProfileImageForUserId(user.id,(Texture2D tex)=>{
 			if(picture)
 				picture.material.mainTexture = tex;
 		});

@@ -85,7 +85,7 @@ public class FaceBookActivities : MonoBehaviour {
 		{
 			// The empty-id check skips the image fetch for players who are not signed in.
 			if(FaceBookLoginScript.userId != string.Empty)
-			FacebookP31.instance.fetchProfileImageForUserId(FaceBookLoginScript.userId,(Texture2D tex)=>{
+			Prime31.Facebook.instance.fetchProfileImageForUserId(FaceBookLoginScript.userId,(Texture2D tex)=>{
 				if(meshRenderer)
 				meshRenderer.material.mainTexture = tex;
 			});
@@ -108,7 +108,7 @@ public class FaceBookActivities : MonoBehaviour {
 		if(index == -1)
 		{
 			if(FaceBookLoginScript.userId != string.Empty)
-				FacebookP31.instance.fetchProfileImageForUserId(FaceBookLoginScript.userId,(Texture2D tex)=>{
+				Prime31.Facebook.instance.fetchProfileImageForUserId(FaceBookLoginScript.userId,(Texture2D tex)=>{
 					if(meshRenderer)
 						meshRenderer.material.mainTexture = tex;
 				});
@@ -119,7 +119,7 @@ public class FaceBookActivities : MonoBehaviour {
 			print ("Fetching image for " + ((FaceBookUser)FaceBookLeaderBoard.playersList[index]).id);
 			// The image arrives asynchronously, and the renderer may be destroyed by then, so it
 			// is checked in the callback.
-			FacebookP31.instance.fetchProfileImageForUserId(((FaceBookUser)FaceBookLeaderBoard.playersList[index]).id,(Texture2D tex)=>{print ("Fetched");
+			Prime31.Facebook.instance.fetchProfileImageForUserId(((FaceBookUser)FaceBookLeaderBoard.playersList[index]).id,(Texture2D tex)=>{print ("Fetched");
 				if(meshRenderer)
 					meshRenderer.material.mainTexture = tex;
 			});

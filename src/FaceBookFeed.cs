@@ -31,7 +31,7 @@ public class FaceBookFeed : MonoBehaviour {
 		// The activity view is hidden in the completion handler, on both error and success.
 		EtceteraBinding.showBezelActivityViewWithLabel (string.Empty);
 		string defaultCaption =  "I am playing Magic Slot " + Game.noOfCoinsLeft.ToString () + " points in Flappy Monster !!";
-		FacebookP31.instance.postMessageWithLink (defaultCaption,Variables.appStoreLink,"Flappy Monster",OnPostMessageWithLinkCompleted);
+		Prime31.Facebook.instance.postMessageWithLink (defaultCaption,Variables.appStoreLink,"Flappy Monster",OnPostMessageWithLinkCompleted);
 	}
 
 	void OnPostMessageWithLinkCompleted( string error, object result )

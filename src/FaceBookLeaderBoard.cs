@@ -54,7 +54,7 @@ public class FaceBookLeaderBoard : MonoBehaviour
 	private void IsIOS ()
 	{
 		string graphPath="/"+FaceBookLoginScript.facebookAppID+"/scores";
-		FacebookP31.instance.graphRequest (graphPath, OnLeaderboardFetched);
+		Prime31.Facebook.instance.graphRequest (graphPath, OnLeaderboardFetched);
 	
 	}
 

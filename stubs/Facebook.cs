@@ -1,9 +1,9 @@
 // Stands in for the Facebook SDK (FB, FBResult, Facebook.HttpMethod, FBUtil) and for Prime31's
-// Facebook plug-in (FacebookBinding, FacebookP31, Prime31.Utils): one in-memory social graph behind
-// both. Login signs in a local player; "me/scores" keeps that player's score; "/APP_ID/scores" gives
-// the stored scores of the player and the friends; the friends query gives the friends. The graph
-// starts with no friends: only a test's own call adds some. Dialogs, posts and requests print what
-// they would send.
+// Facebook plug-in (FacebookBinding, Prime31.Facebook, Prime31.Utils): one in-memory social graph
+// behind both. Login signs in a local player; "me/scores" keeps that player's score;
+// "/APP_ID/scores" gives the stored scores of the player and the friends; the friends query gives
+// the friends. The graph starts with no friends: only a test's own call adds some. Dialogs, posts
+// and requests print what they would send.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -122,28 +122,28 @@ public static class FacebookBinding
 		Debug.Log("Facebook dialog " + dialogType + ": " + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)));
 }
 
-public class FacebookP31
-{
-	public static FacebookP31 instance { get; } = new FacebookP31();
-
-	public void graphRequest(string graphPath, Action<string, object> completionHandler)
-	{
-		object result = FB.Graph(graphPath, Facebook.HttpMethod.GET, null);
-		completionHandler(result as string, result is string ? null : result);
-	}
-
-	public void fetchProfileImageForUserId(string userId, Action<Texture2D> completionHandler) => completionHandler(new Texture2D(50, 50));
-
-	public void postMessageWithLink(string message, string link, string linkName, Action<string, object> completionHandler)
-	{
-		if (!FB.IsLoggedIn) { completionHandler("not logged in", null); return; }
-		Debug.Log("Facebook post: " + message + " " + link + " (" + linkName + ")");
-		completionHandler(null, new Dictionary<string, object> { ["id"] = FB.UserId + "_post" });
-	}
-}
-
 namespace Prime31
 {
+	public class Facebook
+	{
+		public static Facebook instance { get; } = new Facebook();
+
+		public void graphRequest(string graphPath, Action<string, object> completionHandler)
+		{
+			object result = FB.Graph(graphPath, global::Facebook.HttpMethod.GET, null);
+			completionHandler(result as string, result is string ? null : result);
+		}
+
+		public void fetchProfileImageForUserId(string userId, Action<Texture2D> completionHandler) => completionHandler(new Texture2D(50, 50));
+
+		public void postMessageWithLink(string message, string link, string linkName, Action<string, object> completionHandler)
+		{
+			if (!FB.IsLoggedIn) { completionHandler("not logged in", null); return; }
+			Debug.Log("Facebook post: " + message + " " + link + " (" + linkName + ")");
+			completionHandler(null, new Dictionary<string, object> { ["id"] = FB.UserId + "_post" });
+		}
+	}
+
 	public static class Utils
 	{
 		public static void logObject(object obj) => Debug.Log(JsonSerializer.Serialize(obj));
