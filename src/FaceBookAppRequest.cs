@@ -32,9 +32,8 @@ public class FaceBookAppRequest : MonoBehaviour {
 	internal void InviteAFriendAndroid(string userID)
 	{
 		string[] to ={userID};
-		string _title = title;
 		// The request targets only the single given user id; the result is only logged.
-		FB.AppRequest (message, to, string.Empty, null, null, string.Empty, _title, SingleInviteCallBack);
+		FB.AppRequest (message, to, string.Empty, null, null, string.Empty, title, SingleInviteCallBack);
 	}
 
 	void SingleInviteCallBack(FBResult result)
@@ -57,9 +56,8 @@ public class FaceBookAppRequest : MonoBehaviour {
 
 	internal void InviteFriendsAndroid()
 	{
-		string _title = title;
 		// A null recipient list lets the player choose friends in the dialog.
-		FB.AppRequest(message,null,string.Empty , null, null, string.Empty, _title, InviteToAllCallBack);
+		FB.AppRequest(message,null,string.Empty , null, null, string.Empty, title, InviteToAllCallBack);
 	}
 
 	void InviteToAllCallBack(FBResult result)

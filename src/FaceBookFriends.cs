@@ -71,8 +71,7 @@ public class FaceBookFriends : MonoBehaviour
 			print ("Error Fetching Friends");
 			return;
 		}
-		List<object> friendsList = null;
-		friendsList = FBUtil.DeserializeJSONFriends (result.Text);
+		List<object> friendsList = FBUtil.DeserializeJSONFriends (result.Text);
 		if (friendsList == null)
 			return;
 		faceBookFriendList = new ArrayList ();

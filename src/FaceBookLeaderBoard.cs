@@ -99,10 +99,8 @@ public class FaceBookLeaderBoard : MonoBehaviour
 	/// </summary>
 	void ReOrganizeFaceBookFriendList ()
 	{
-		FaceBookUser fb;
 		for (int k = 0; k < playersList.Count; k++) {
 			for (int n = 0; n < playersList.Count - 1; n++) {
-				fb = (FaceBookUser)playersList [n];
 				if (((FaceBookUser)playersList [n]).score < ((FaceBookUser)playersList [n + 1]).score) {
 					Swap (n);
 				}

@@ -72,7 +72,7 @@ public class FacebookFriendsPanelScript : MonoBehaviour
 			GameObject itemObj = (GameObject)Instantiate(itemPrefab);
 			itemObj.transform.position = new Vector3(1000,1000,1000);
 			
-			FBfriendItem itemScript = itemObj.gameObject.GetComponent<FBfriendItem>();
+			FBfriendItem itemScript = itemObj.GetComponent<FBfriendItem>();
 			itemScript.ApplySettings(new FaceBookUser("-1","Add Friend",-1));
 		}
 	}
@@ -80,13 +80,11 @@ public class FacebookFriendsPanelScript : MonoBehaviour
     {
 		GameObject itemObj = (GameObject)Instantiate(itemPrefab);
 		itemObj.transform.position = new Vector3(1000,1000,1000);
-		
-		FBfriendItem itemScript = itemObj.gameObject.GetComponent<FBfriendItem>();
     }
     internal void ClearScrollList()
     {
         if (populating != null)
-            this.StopCoroutine(populating);
+            StopCoroutine(populating);
         if (GameObject.Find("P31CoroutineSurrogate"))
             Destroy(GameObject.Find("P31CoroutineSurrogate"));
         if (playingArrayList != null)

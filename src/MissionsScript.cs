@@ -22,9 +22,8 @@ public class MissionsScript : MonoBehaviour {
 	void Awake()
 	{
 		instance = this;
-		currentMissionsStatus = new int[numberOfMissionsInARow];
-		// Overwrites the array allocated on the line above; the saved per-slot flags (1 = done, 0
-		// = open) survive restarts, and two zeros are the default when nothing is saved.
+		// The saved per-slot flags (1 = done, 0 = open) survive restarts, and two zeros are the
+		// default when nothing is saved.
 		currentMissionsStatus = PlayerPrefsX.GetIntArray ("current missions status", 0,numberOfMissionsInARow);
 	}
 

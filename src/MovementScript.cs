@@ -25,7 +25,7 @@ public class MovementScript : MonoBehaviour
 	void Update()
 	{
 		myTransform.Translate (currentDirection * Time.deltaTime * speed);
-		currentPos = (Vector2) myTransform.position;
+		currentPos = myTransform.position;
 		if(currentPos.x > maxX || currentPos.x < minX || currentPos.y > maxY || currentPos.y < minY)
 		{
 			if(currentPos.x > maxX || currentPos.x < minX )

@@ -31,8 +31,7 @@ public class Platform : MonoBehaviour {
 			float yBasePos = vzeroPos.y + 250;
 			float zBasePos = Random.Range(20 , 25);
 			for (int j = 0; j < count; j++) {
-				Vector3 temp = new Vector3(xBasePos + zBasePos * j , yBasePos , 0);
-				ZombieManager.instance.InstantiateZombie(temp);
+				ZombieManager.instance.InstantiateZombie(new Vector3(xBasePos + zBasePos * j , yBasePos , 0));
 			}
 		}
 	}

@@ -40,7 +40,7 @@ public class ZombieMovement : MonoBehaviour {
 		RaycastHit destHit ;
 		if (Physics.Raycast(myTransform.position, Vector3.down, out destHit, 3000f, mask)) {
 			Quaternion targetRotation = Quaternion.LookRotation(myTransform.forward, destHit.normal);
-			myTransform.rotation = new Quaternion(targetRotation.x , targetRotation.y , targetRotation.z , targetRotation.w);
+			myTransform.rotation = targetRotation;
 			myTransform.position = destHit.point ;
 		}
 		// If the raycast missed, destHit has no collider, so the zombie keeps its position and
