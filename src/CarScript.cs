@@ -189,7 +189,7 @@ public class CarScript : MonoBehaviour {
 		iTween.Stop(pointText.gameObject);
 		pointText.text = "+ " + point.ToString() ;
 		pointText.transform.localScale = Vector3.zero;
-		iTween.ScaleTo(pointText.gameObject , new Vector3(1 , 1 , 1) , 1f) ;
+		iTween.ScaleTo(pointText.gameObject , Vector3.one , 1f) ;
 		CancelInvoke("HideText") ;
 		Invoke("HideText" , 1f);
 	}

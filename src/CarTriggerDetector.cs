@@ -4,7 +4,7 @@ public class CarTriggerDetector : MonoBehaviour {
 	Vector3 shiftPos;
 	// Use this for initialization
 	void Start () {
-		shiftPos = new Vector3(0 , 0 , 0);
+		shiftPos = Vector3.zero;
 	}
 	
 	/// <summary>
