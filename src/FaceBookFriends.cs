@@ -53,9 +53,9 @@ public class FaceBookFriends : MonoBehaviour
 		for( int i = 0; i < friends.Count; i++ )
 		{
 			var friend = (Dictionary<string,object>)friends[i];
-			string n = friend["name"] as string;
+			string userName = friend["name"] as string;
 			string id = friend["id"] as string; 
-			faceBookFriendList.Add(new FaceBookUser(id,n));
+			faceBookFriendList.Add(new FaceBookUser(id,userName));
 		}
 	}
 
@@ -79,9 +79,9 @@ public class FaceBookFriends : MonoBehaviour
 		// Each entry must be a dictionary with name and id keys, or the cast or lookup throws.
 		for (int i=0; i<friendsList.Count; i++) {
 			Dictionary<string,object> dict = (Dictionary<string,object>)friendsList [i];
-			string n = dict ["name"] as string;
+			string userName = dict ["name"] as string;
 			string id = dict ["id"] as string;
-			faceBookFriendList.Add (new FaceBookUser (id, n));
+			faceBookFriendList.Add (new FaceBookUser (id, userName));
 		}
 
 	}

@@ -25,13 +25,13 @@ public class FaceBookLeaderBoard : MonoBehaviour
 	internal void GetLeaderBoard ()
 	{
 		if (Application.isEditor)
-			IsEditor ();
+			GetLeaderBoardInEditor ();
 		else
-			IsIOS ();
+			GetLeaderBoardOnDevice ();
 	}
  
 
-	private void IsEditor ()
+	private void GetLeaderBoardInEditor ()
 	{
 		print ("Editor");
 	
@@ -51,7 +51,7 @@ public class FaceBookLeaderBoard : MonoBehaviour
 
 	}
 
-	private void IsIOS ()
+	private void GetLeaderBoardOnDevice ()
 	{
 		string graphPath="/"+FaceBookLoginScript.facebookAppID+"/scores";
 		Prime31.Facebook.instance.graphRequest (graphPath, OnLeaderboardFetched);
@@ -77,13 +77,13 @@ public class FaceBookLeaderBoard : MonoBehaviour
 		{
 			var player = (Dictionary<string,object>)players[i];
 			// Goes through text so any numeric JSON type parses to int; a fractional value throws.
-			string sc =  player["score"].ToString();
+			string score =  player["score"].ToString();
 			var user = (Dictionary<string,object>)player["user"];
 			string name = user["name"] as string;
 			string id = user["id"] as string;
 			// Only the first word is kept: "Lee Morgan" would show as "Lee".
 			name=name.Split(' ')[0];
-			playersList.Add(new FaceBookUser(id, name,int.Parse(sc)));
+			playersList.Add(new FaceBookUser(id, name,int.Parse(score)));
 		}
 
 		// Sort before notifying so the listener reads the ordered list.
@@ -114,15 +114,15 @@ public class FaceBookLeaderBoard : MonoBehaviour
 	/// </summary>
 	void Swap (int i)
 	{
-		string user = ((FaceBookUser)playersList [i]).userName;
+		string userName = ((FaceBookUser)playersList [i]).userName;
 		string id = ((FaceBookUser)playersList [i]).id;
-		int sc = ((FaceBookUser)playersList [i]).score;
+		int score = ((FaceBookUser)playersList [i]).score;
 		((FaceBookUser)playersList [i]).userName = ((FaceBookUser)playersList [i + 1]).userName;
 		((FaceBookUser)playersList [i]).id = ((FaceBookUser)playersList [i + 1]).id;
 		((FaceBookUser)playersList [i]).score = ((FaceBookUser)playersList [i + 1]).score;
-		((FaceBookUser)playersList [i + 1]).userName = user;
+		((FaceBookUser)playersList [i + 1]).userName = userName;
 		((FaceBookUser)playersList [i + 1]).id = id;
-		((FaceBookUser)playersList [i + 1]).score = sc;
+		((FaceBookUser)playersList [i + 1]).score = score;
 	}
 
 }

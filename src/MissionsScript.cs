@@ -15,7 +15,7 @@ public class MissionsScript : MonoBehaviour {
 
 	int numberOfMissionsInARow = 2;
 
-	internal bool justCompleted3Missions;
+	internal bool justCompletedMissionsInARow;
 
 	public static MissionsScript instance = null;
 
@@ -138,7 +138,7 @@ public class MissionsScript : MonoBehaviour {
 		// numberOfMissionsInARow is 2.
 		if (currentMissionsStatus [0] == 1 && currentMissionsStatus [1] == 1)
 		{
-			justCompleted3Missions = true; 
+			justCompletedMissionsInARow = true; 
 			// Advancing by a whole pair keeps the index computed in UpdateMissionsList aligned to
 			// pair boundaries.
 			Game.noOfMissionsCompleted += numberOfMissionsInARow;

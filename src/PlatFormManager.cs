@@ -34,13 +34,13 @@ public class PlatFormManager : MonoBehaviour {
 	
 	internal void GetPlatform(Vector3 pos) {
 		int index = Random.Range(0,platformArray.Length);
-		int q = 0;
+		int rerolls = 0;
 		// Re-rolls until an inactive piece is found. After more than 50 re-rolls it stops and uses
 		// the last pick as it is.
 		while(platformArray[index].activeSelf){
 			index = Random.Range(0,platformArray.Length);
-			q++;
-			if(q > 50){
+			rerolls++;
+			if(rerolls > 50){
 				Debug.LogError("Bad Code");
 				break;
 			}

@@ -26,12 +26,12 @@ public class Platform : MonoBehaviour {
 	internal void GenerateZombies(){
 		for (int i = 0; i < 2; i++) {
 			int count = Random.Range(2,5);
-			Vector3 vzeroPos = transform.position;
-			float xBasePos = vzeroPos.x + Random.Range(50 , 100) + i * 200;
-			float yBasePos = vzeroPos.y + 250;
-			float zBasePos = Random.Range(20 , 25);
+			Vector3 platformPos = transform.position;
+			float xBasePos = platformPos.x + Random.Range(50 , 100) + i * 200;
+			float yBasePos = platformPos.y + 250;
+			float zombieGap = Random.Range(20 , 25);
 			for (int j = 0; j < count; j++) {
-				ZombieManager.instance.InstantiateZombie(new Vector3(xBasePos + zBasePos * j , yBasePos , 0));
+				ZombieManager.instance.InstantiateZombie(new Vector3(xBasePos + zombieGap * j , yBasePos , 0));
 			}
 		}
 	}

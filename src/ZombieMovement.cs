@@ -47,15 +47,15 @@ public class ZombieMovement : MonoBehaviour {
 		// rotation.
 		if (!destHit.collider) return;
 		float angle = Mathf.Atan(destHit.normal.y / destHit.normal.x);
-		int flag = 1;
+		int sign = 1;
 		if (Mathf.Rad2Deg * angle < 0f) {
-			flag = -1;
+			sign = -1;
 		}
-		// The flag keeps the offset on the normal's side. For normal (0.6, 0.8), the angle is 53°,
-		// giving (4.2, 5.6). For (-0.6, 0.8), the angle is -53° and the flag is -1, giving (-4.2,
+		// The sign keeps the offset on the normal's side. For normal (0.6, 0.8), the angle is 53°,
+		// giving (4.2, 5.6). For (-0.6, 0.8), the angle is -53° and the sign is -1, giving (-4.2,
 		// 5.6). On flat ground the offset is (0, 7).
-		float y = Mathf.Sin(angle) * 7f * flag ;
-		float x = Mathf.Cos(angle) * 7f * flag ;
+		float y = Mathf.Sin(angle) * 7f * sign ;
+		float x = Mathf.Cos(angle) * 7f * sign ;
 		myTransform.position += new Vector3(x, y , 0f) ;
 	}
 	
