@@ -2,10 +2,6 @@ namespace GooglePlayGames
 {
 	internal class PlayGamesClientFactory
     {
-        public PlayGamesClientFactory()
-        {
-        }
-
 		internal static GooglePlayGames.BasicApi.IPlayGamesClient GetPlatformPlayGamesClient()
         {
             if (UnityEngine.Application.isEditor)

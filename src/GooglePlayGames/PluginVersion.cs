@@ -7,9 +7,5 @@ namespace GooglePlayGames
 
         /// <summary> The min gms core version as an integer. </summary>
         public const long MinGmsCoreVersionCode = 4452000;
-
-        public PluginVersion()
-        {
-        }
     }
 }
