@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the "Game" scene.</summary>
+/// <summary>What the player does in the "Game" scene.</summary>
 public class GameTests : Play
 {
 	const string wheels = "touch Car(Clone) Ground \"Collider Front\" \"Collider Back\"";

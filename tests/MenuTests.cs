@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the "Main Menu" scene.</summary>
+/// <summary>What the player does in the "Main Menu" scene.</summary>
 public class MenuTests : Play
 {
 	// Friends of the player on the social graph; Cy has never posted a score.
